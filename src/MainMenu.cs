@@ -29,14 +29,14 @@ public class MainMenu : MonoBehaviour
         fps = PlayerPrefs.GetInt("fps");
         resolution = PlayerPrefs.GetInt("reso");
         sensi = PlayerPrefs.GetFloat("sensi");
-        // A first run sets the slider to 0 here, since the defaults below only change sensi.
-        sensiSlider.value= PlayerPrefs.GetFloat("sensi");
         if (fps==0)
         {
             fps = 60;
             resolution = 1080;
             sensi = 1;
         }        
+        // Set after the defaults, so a first run gets sensitivity 1, which Update then saves.
+        sensiSlider.value= sensi;
     }
     void Start()
     {

@@ -15,8 +15,8 @@ public class MouseLook : MonoBehaviour
     }
     private void Awake()
     {
-           // Read in Awake, before any Update; with no saved value this gives 0 and the mouse does
-           // nothing.
+           // Read in Awake, before any Update; the main menu saves "sensi" every frame, 1 on a
+           // first run.
            mouseSensitivity = PlayerPrefs.GetFloat("sensi");
     }
     // Update is called once per frame
