@@ -63,13 +63,13 @@ namespace UnityEngine
         public static bool CheckSphere(Vector3 position, float radius, int layerMask) =>
             Active<BoxCollider>().Any(b => !b.isTrigger && (layerMask & (1 << b.gameObject.layer)) != 0 && b.Distance(position) <= radius);
 
-        internal static IEnumerable<T> Active<T>() where T : Component =>
+        internal static List<T> Active<T>() where T : Component =>
             Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
 
         /// <summary>OnTriggerStay while a controller is in a trigger box, OnTriggerExit once it has left.</summary>
         internal static void SendTriggers()
         {
-            List<CharacterController> controllers = Active<CharacterController>().ToList();
+            List<CharacterController> controllers = Active<CharacterController>();
             foreach (BoxCollider box in Active<BoxCollider>().Where(b => b.isTrigger))
             {
                 foreach (CharacterController controller in controllers)
