@@ -43,7 +43,7 @@ public class sasMonitor : MonoBehaviour
                 {
                     oxygenFX.Play();
                 }
-                else if (frameCount >= (TimeSAS/4)*FpsControler.targetFPS)
+                else if (frameCount >= TimeSAS*FpsControler.targetFPS/4)
                 {
                     oxygenFX.Stop();
                 }
