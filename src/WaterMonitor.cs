@@ -44,14 +44,14 @@ public class WaterMonitor : MonoBehaviour
                 if (Input.GetButtonDown("Take"))
                 {
                    // Room left in the player's water; with 100 max and 40 held, 60 can be taken.
-                   int TakAble = monitor.maxPlayerWater - inventory.inventory["water"];
+                   int takeable = monitor.maxPlayerWater - inventory.inventory["water"];
                     // Tank holds enough: fill the player to max. Else: hand over everything the
                     // tank holds.
-                    if (TakAble <= waterAmount)
+                    if (takeable <= waterAmount)
                     {
-                        inventory.inventory["water"] += TakAble;
-                        waterAmount-=TakAble;
-                        water.position += new Vector3(0, -0.025f *TakAble , 0);
+                        inventory.inventory["water"] += takeable;
+                        waterAmount-=takeable;
+                        water.position += new Vector3(0, -0.025f *takeable , 0);
                     }
                     else
                     {
