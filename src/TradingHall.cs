@@ -31,12 +31,12 @@ public class TradingHall : MonoBehaviour
     void Update()
     {
         frameCount++;
-        Vector3 Y = blonde.transform.eulerAngles;
+        Vector3 angles = blonde.transform.eulerAngles;
         // 150/targetFPS is integer division: 60 FPS turns 2 degrees a frame, 120 FPS turns 1.
-        Y.y += 150/FpsControler.targetFPS;
-        blonde.transform.eulerAngles = Y;
-        red.transform.eulerAngles = Y;
-        IPA.transform.eulerAngles = Y;
+        angles.y += 150/FpsControler.targetFPS;
+        blonde.transform.eulerAngles = angles;
+        red.transform.eulerAngles = angles;
+        IPA.transform.eulerAngles = angles;
         // Once due, the offer stays shown until a sale resets frameCount.
         if (frameCount>=(Delay*FpsControler.targetFPS))
         {

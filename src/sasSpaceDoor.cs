@@ -23,9 +23,9 @@ public class sasSpaceDoor : MonoBehaviour
             {
                 // Euler angles are copied, edited and written back because a transform's
                 // eulerAngles cannot be changed in place.
-                Vector3 Y = door.eulerAngles;
-                Y.y += amplitude / FpsControler.targetFPS;
-                door.eulerAngles = Y;
+                Vector3 angles = door.eulerAngles;
+                angles.y += amplitude / FpsControler.targetFPS;
+                door.eulerAngles = angles;
                 status += amplitude / FpsControler.targetFPS;
             }
         }
@@ -33,9 +33,9 @@ public class sasSpaceDoor : MonoBehaviour
         {
             if (status > 0)
             {
-                Vector3 Y = door.eulerAngles;
-                Y.y -= amplitude / FpsControler.targetFPS;
-                door.eulerAngles = Y;
+                Vector3 angles = door.eulerAngles;
+                angles.y -= amplitude / FpsControler.targetFPS;
+                door.eulerAngles = angles;
                 status -= amplitude / FpsControler.targetFPS;
                 isClose = false;
             }
